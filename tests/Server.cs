@@ -11,8 +11,9 @@ using Xunit;
 namespace Free_Movies_Box.Tests
 {
     /// <summary>
-    /// Answers on 127.0.0.1 for the servers the program names: it becomes every WebRequest's proxy,
-    /// and a null body from the handler answers 404.
+    /// Answers for the servers the program names: it becomes every WebRequest's proxy at 127.0.0.1,
+    /// and a null body from the handler answers 404. The wildcard prefix is needed because Mono
+    /// matches a prefix's host against the proxied request's host.
     /// </summary>
     public sealed class Server : IDisposable
     {
