@@ -45,9 +45,10 @@ namespace Free_Movies_Box
 					Process.Start(new ProcessStartInfo("iexplore",
 					                                   @"http://store.example/app/player"));
 				}
-				// Close runs before InitializeComponent, so the rest of the constructor still
-				// executes, including the updater launch and the background load.
+				// Close runs before InitializeComponent, so the rest of the constructor must not
+				// run: no updater launch and no background load for a closed window.
 				Close();
+				return;
 			}
 			InitializeComponent();
 			string applicationPath = Path.GetDirectoryName(Application.ResourceAssembly.Location) + @"\";
@@ -60,8 +61,10 @@ namespace Free_Movies_Box
 			backWorker.DoWork += delegate { MoviesDataBase.LoadRemoteMovies(); };
 			// RunWorkerCompleted is raised on the UI thread, so the views can be switched here
 			// without dispatching.
-			backWorker.RunWorkerCompleted += delegate
+			backWorker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
 			                                 	{
+			                                 		// A remote load that throws falls back to the bundled list.
+			                                 		if (e.Error != null) MoviesDataBase.LoadMovies();
 			                                 		loadDB.Visibility = Visibility.Hidden;
 			                                 		categoriesView.Visibility = Visibility.Visible;
 			                                 		categoriesView.UpdateCategories();

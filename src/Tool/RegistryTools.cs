@@ -27,9 +27,11 @@ namespace Free_Movies_Box.Tool
                 // I have to use CreateSubKey 
                 // (create or open it if already exits), 
                 // 'cause OpenSubKey open a subKey as read-only
-                RegistryKey sk1 = rk.CreateSubKey(subKey);
-                // Save the value
-                sk1.SetValue(KeyName.ToUpper(), Value);
+                using (RegistryKey sk1 = rk.CreateSubKey(subKey))
+                {
+                    // Save the value
+                    sk1.SetValue(KeyName.ToUpper(), Value);
+                }
 
                 return true;
             }
@@ -68,6 +70,10 @@ namespace Free_Movies_Box.Tool
                     // AAAAAAAAAAARGH, an error!
                     ShowErrorMessage(e, "Reading registry " + KeyName.ToUpper());
                     return null;
+                }
+                finally
+                {
+                    sk1.Close();
                 }
             }
         }
