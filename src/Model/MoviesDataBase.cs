@@ -79,14 +79,14 @@ namespace Free_Movies_Box.Model
 
             foreach (Movie movie in movies)
             {
-                var product = new Movie();
+                var movieCopy = new Movie();
                 var movieCategory = new Category();
 
-                product.Id = movie.Id;
-                product.Thumbnail = movie.Thumbnail;
-                product.Name = movie.Name;
-                product.Year = movie.Year;
-                product.isYT = movie.isYT;
+                movieCopy.Id = movie.Id;
+                movieCopy.Thumbnail = movie.Thumbnail;
+                movieCopy.Name = movie.Name;
+                movieCopy.Year = movie.Year;
+                movieCopy.isYT = movie.isYT;
 
                 foreach (var itemCategory in movie.Categories)
                 {
@@ -97,22 +97,22 @@ namespace Free_Movies_Box.Model
                         .FirstOrDefault(c => c.Name.Equals(categoryName));
                     if (movieCategory == null)
                     {
-                        movieCategory = CreateRecipeGroup(categoryName);
+                        movieCategory = CreateCategory(categoryName);
                     }
 
-                    product.AddCategory(categoryName);
+                    movieCopy.AddCategory(categoryName);
 
-                    // Check for a null result (a product with improper group name specified)
+                    // Check for a null result (a movie with improper category name specified)
                     if (movieCategory != null)
                     {
-                        movieCategory.Movies.Add(product);
+                        movieCategory.Movies.Add(movieCopy);
                     }
                 }
             }
         }
 
         // Creation method for category objects (used in CreateMoviesAndMovieCategories)
-        private static Category CreateRecipeGroup(string categoryName)
+        private static Category CreateCategory(string categoryName)
         {
             var movieCategory = new Category();
             movieCategory.Name = categoryName;
