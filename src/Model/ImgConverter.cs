@@ -27,8 +27,7 @@ namespace Free_Movies_Box.Model
             {
                 // This runs a blocking HEAD request for every bound thumbnail before the image is
                 // built.
-                bool linkbroken = LinkBroken(value.ToString());
-                if (!linkbroken)
+                if (!LinkBroken(value.ToString()))
                 {
                     BitmapImage simg = new BitmapImage();
                     simg.BeginInit();
@@ -38,19 +37,19 @@ namespace Free_Movies_Box.Model
                 }
                 else
                 {
-                    return GetUnavaibleImage();
+                    return GetUnavailableImage();
                 }
             }
             else
             {
-                return GetUnavaibleImage();
+                return GetUnavailableImage();
             }
         }
 
         /// <summary>
         /// The image is loaded from the application's own resources, so it needs no network.
         /// </summary>
-        private ImageSource GetUnavaibleImage()
+        private ImageSource GetUnavailableImage()
         {
             Image unavailableImage = new Image();
             ImageSourceConverter c = new ImageSourceConverter();
@@ -65,7 +64,7 @@ namespace Free_Movies_Box.Model
         /// </summary>
         private bool LinkBroken(string url)
         {
-            bool exists;
+            bool broken;
 
             try
             {
@@ -74,15 +73,15 @@ namespace Free_Movies_Box.Model
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {
-                    exists = response.StatusCode != HttpStatusCode.OK;
+                    broken = response.StatusCode != HttpStatusCode.OK;
                 }
             }
             catch (Exception)
             {
-                exists = true;
+                broken = true;
             }
 
-            return exists;
+            return broken;
         }
 
 
