@@ -103,14 +103,14 @@ namespace Free_Movies_Box
 				WindowStyle = WindowStyle.None;
 				WindowState = WindowState.Maximized;
 				gridMenu.Visibility = Visibility.Hidden;
-				((MovieView) FindName("movieView")).SetValue(Grid.RowSpanProperty, 2);
+				movieView.SetValue(Grid.RowSpanProperty, 2);
 			}
 			else
 			{
 				WindowStyle = WindowStyle.SingleBorderWindow;
 				WindowState = WindowState.Normal;
 				gridMenu.Visibility = Visibility.Visible;
-				((MovieView) FindName("movieView")).SetValue(Grid.RowSpanProperty, 1);
+				movieView.SetValue(Grid.RowSpanProperty, 1);
 			}
 		}
 

@@ -112,7 +112,7 @@ namespace Free_Movies_Box.Tool
             {
                 RegistryKey rk = baseRegistryKey;
                 RegistryKey rk2 = rk.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
-                rk2.SetValue("Free Movies Box", "\"" + Application.ResourceAssembly.Location.ToString() + "\"");
+                rk2.SetValue("Free Movies Box", "\"" + Application.ResourceAssembly.Location + "\"");
                 return true;
             }
             catch (Exception)
