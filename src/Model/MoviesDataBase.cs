@@ -80,7 +80,6 @@ namespace Free_Movies_Box.Model
             foreach (Movie movie in movies)
             {
                 var movieCopy = new Movie();
-                var movieCategory = new Category();
 
                 movieCopy.Id = movie.Id;
                 movieCopy.Thumbnail = movie.Thumbnail;
@@ -88,12 +87,11 @@ namespace Free_Movies_Box.Model
                 movieCopy.Year = movie.Year;
                 movieCopy.isYT = movie.isYT;
 
-                foreach (var itemCategory in movie.Categories)
+                foreach (var categoryName in movie.Categories)
                 {
-                    string categoryName = itemCategory;
                     // Matching is exact and case-sensitive, so "Drama" and "drama" become separate
                     // categories.
-                    movieCategory = _moviesDataBase.AllCategories
+                    var movieCategory = _moviesDataBase.AllCategories
                         .FirstOrDefault(c => c.Name.Equals(categoryName));
                     if (movieCategory == null)
                     {

@@ -22,15 +22,13 @@ namespace Free_Movies_Box.Tool
         {
             try
             {
-                // Setting
-                RegistryKey rk = baseRegistryKey;
                 // I have to use CreateSubKey 
                 // (create or open it if already exits), 
                 // 'cause OpenSubKey open a subKey as read-only
-                using (RegistryKey sk1 = rk.CreateSubKey(subKey))
+                using (RegistryKey appKey = baseRegistryKey.CreateSubKey(subKey))
                 {
                     // Save the value
-                    sk1.SetValue(KeyName.ToUpper(), Value);
+                    appKey.SetValue(KeyName.ToUpper(), Value);
                 }
 
                 return true;
@@ -48,12 +46,10 @@ namespace Free_Movies_Box.Tool
         /// </summary>
         public static object Read(string KeyName)
         {
-            // Opening the registry key
-            RegistryKey rk = baseRegistryKey;
             // Open a subKey as read-only
-            RegistryKey sk1 = rk.OpenSubKey(subKey);
+            RegistryKey appKey = baseRegistryKey.OpenSubKey(subKey);
             // If the RegistrySubKey doesn't exist -> (null)
-            if (sk1 == null)
+            if (appKey == null)
             {
                 return null;
             }
@@ -63,7 +59,7 @@ namespace Free_Movies_Box.Tool
                 {
                     // If the RegistryKey exists I get its value
                     // or null is returned.
-                    return sk1.GetValue(KeyName.ToUpper());
+                    return appKey.GetValue(KeyName.ToUpper());
                 }
                 catch (Exception e)
                 {
@@ -73,7 +69,7 @@ namespace Free_Movies_Box.Tool
                 }
                 finally
                 {
-                    sk1.Close();
+                    appKey.Close();
                 }
             }
         }
@@ -110,9 +106,8 @@ namespace Free_Movies_Box.Tool
         {
             try
             {
-                RegistryKey rk = baseRegistryKey;
-                RegistryKey rk2 = rk.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
-                rk2.SetValue("Free Movies Box", "\"" + Application.ResourceAssembly.Location + "\"");
+                RegistryKey runKey = baseRegistryKey.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+                runKey.SetValue("Free Movies Box", "\"" + Application.ResourceAssembly.Location + "\"");
                 return true;
             }
             catch (Exception)
@@ -127,13 +122,12 @@ namespace Free_Movies_Box.Tool
         /// </summary>
         public static bool DeleteRunAtStartUp()
         {
-            RegistryKey rk = baseRegistryKey;
-            RegistryKey rk2 = rk.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+            RegistryKey runKey = baseRegistryKey.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
-            if (rk2 == null) return false;
+            if (runKey == null) return false;
             try
             {
-                rk2.DeleteValue("Free Movies Box");
+                runKey.DeleteValue("Free Movies Box");
                 return true;
             }
             catch (Exception)
@@ -147,14 +141,13 @@ namespace Free_Movies_Box.Tool
         /// </summary>
         public static bool RunAtStartUpStatus()
         {
-            RegistryKey rk = baseRegistryKey;
-            RegistryKey rk2 = rk.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+            RegistryKey runKey = baseRegistryKey.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 
-            if (rk2 == null) return false;
+            if (runKey == null) return false;
 
             try
             {
-                var key = rk2.GetValue(@"Free Movies Box");
+                var key = runKey.GetValue(@"Free Movies Box");
                 if (key == null) return false;
                 return true;
             }
